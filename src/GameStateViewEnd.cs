@@ -150,7 +150,7 @@ public class GameStateViewEnd : MonoBehaviour, IGameStateView {
 		}
 		
 		//全部解放済み
-		if(SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT&&SingletonMono<User>.instance.difficulty>=Config.Difficulty.GOURMET){
+		if(SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT&&SingletonMono<User>.instance.difficulty>=Config.Difficulty.GOD){
 			Debug.Log("すべて解放済み");
 			return;
 		}
@@ -180,7 +180,7 @@ public class GameStateViewEnd : MonoBehaviour, IGameStateView {
 			PPPlayerPrefs.SetStageRelease(81);		
 		}
 
-		//15個クリアしていたらGOURMETを解放（81-100ステージの15つ目が完了したか）
+		//15個クリアしていたらGODを解放（81-100ステージの15つ目が完了したか）
 		c = 0;
 		for(int i = 81; i<101; i++){
 			if(PPPlayerPrefs.GetStageRelease(i)){
@@ -206,9 +206,9 @@ public class GameStateViewEnd : MonoBehaviour, IGameStateView {
 		//勝利時はステージ番号を進める
 		if (victoryOrDefeat){
 			//難易度の最終ステージクリア時は次の難易度に移行する処理
-			if (SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT && SingletonMono<User>.instance.difficulty>=Config.Difficulty.GOURMET){
+			if (SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT && SingletonMono<User>.instance.difficulty>=Config.Difficulty.GOD){
 				//最難関ステージはこれ以上進まない
-			}else if(SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT && SingletonMono<User>.instance.difficulty<Config.Difficulty.GOURMET){
+			}else if(SingletonMono<User>.instance.stage_number>=Config.DIFFICULTY_STAGE_COUNT && SingletonMono<User>.instance.difficulty<Config.Difficulty.GOD){
 				// Moves to the next difficulty and restarts at its first stage.
 				SingletonMono<User>.instance.difficulty++;
 				SingletonMono<User>.instance.stage_number = 1;				

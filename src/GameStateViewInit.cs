@@ -64,12 +64,12 @@ public class GameStateViewInit : MonoBehaviour, IGameStateView {
 
 		levelLabel.text = SingletonMono<User>.instance.stage_id.ToString();
 
-		// ポイント表示の更新
-		game.RefreshHeaderPoint();
-
 		//スコア
 		SingletonMono<User>.instance.point_player = 0;
 		SingletonMono<User>.instance.point_enemy = 0;	
+
+		// ポイント表示の更新
+		game.RefreshHeaderPoint();
 
 		if(!SingletonMono<DebugModeController>.instance.isDebugMode){	
 		// The master data must hold an entry with this stage_id, because FirstOrDefault returns

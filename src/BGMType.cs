@@ -1,0 +1,5 @@
+/// <summary>
+/// BGM kinds, as indexes into SoundManager.bgmClipArray.
+/// </summary>
+public enum BGMType {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Scene indexes of the build.
+/// </summary>
+public enum Define {
+	SCENE_MAIN = 1,
+}

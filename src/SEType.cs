@@ -1,0 +1,5 @@
+/// <summary>
+/// Sound effect kinds, as indexes into SoundManager.seClipArray.
+/// </summary>
+public enum SEType {
+}
