@@ -11,11 +11,9 @@ public static class AdScreen {
 
 	public static IEnumerable<string> OnScreen { get { return ads.Values.ToList(); } }
 
-	public static bool IsOnScreen(object ad) { return ads.ContainsKey(ad); }
-
 	/// <summary>An ad comes on or leaves the screen; a full-screen one brings its close button.</summary>
 	public static void Set(object ad, string description, bool onScreen, Action close = null) {
-		if (IsOnScreen(ad) == onScreen) return;
+		if (ads.ContainsKey(ad) == onScreen) return;
 		if (close != null) closeFullScreen = close;
 		if (onScreen) ads[ad] = description;
 		else ads.Remove(ad);
