@@ -40,4 +40,14 @@ public class EngineTests {
 		Engine.Run(0.5f);
 		Assert.True(ran);
 	}
+
+	[Fact]
+	public void ACoroutineEndsWhenItsObjectIsDeactivatedSoARetryStopsTheServe() {
+		Play.Start();
+		Play.Run("tap Debug", "tap ball/2", "tap Go", "tap Start", "wait 0.5", "tap Retry", "wait 1");
+		var game = SingletonMono<GameSceneController>.instance;
+		Assert.Equal(GameSceneController.GameState.Ready, game.nowGameState);
+		Assert.Equal(2, game.balls.Count);
+		Assert.DoesNotContain(game.balls, ball => ball.GetComponent<Ball>().isShoted);
+	}
 }
