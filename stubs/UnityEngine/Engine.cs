@@ -309,9 +309,9 @@ namespace UnityEngine {
 				}
 			}
 			touching = now;
-			foreach (var pair in enters) {
-				if (pair.Key.alive && pair.Value.alive) SendAll(pair.Key.gameObject, "OnCollisionEnter", new Collision(pair.Value.gameObject));
-				if (pair.Key.alive && pair.Value.alive) SendAll(pair.Value.gameObject, "OnCollisionEnter", new Collision(pair.Key.gameObject));
+			foreach (var pair in enters.Where(pair => pair.Key.alive && pair.Value.alive)) {
+				SendAll(pair.Key.gameObject, "OnCollisionEnter", new Collision(pair.Value.gameObject));
+				SendAll(pair.Value.gameObject, "OnCollisionEnter", new Collision(pair.Key.gameObject));
 			}
 		}
 	}
