@@ -37,6 +37,7 @@ public class AdMobManager : SingletonMono<AdMobManager> {
 		string id = ID_Banner;
 		
 		//広告の生成
+		if (bannerView != null) bannerView.Destroy();
 		bannerView  = new BannerView(id, AdSize.Banner, AdPosition.Bottom);
 		
 		//AdMobに広告を要求
@@ -159,6 +160,8 @@ public class AdMobManager : SingletonMono<AdMobManager> {
 	{
 		is_close_interstitial = true;
 		print("===============  HandleAdClosed event received");
+		// A shown interstitial is spent: preload the next one.
+		RequestInterstitial();
 	}
 	
 	//広告に遷移したら

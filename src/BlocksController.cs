@@ -41,7 +41,7 @@ public class BlocksController : MonoBehaviour {
 			NGUITools.DestroyChildren(rows[row].transform);
 			int margin = rowDatas[row] != 1 ? 3 : 0;
 			// A count of 0 means no blocks, and it also avoids dividing by zero. For a 600-wide
-			// view with 4 blocks each is 150, sprite 147, cell 153.
+			// view with 4 blocks each is 150, sprite 147, cell 150.
 			int width = rowDatas[row] == 0 ? 0 : gameViewSprite.width / rowDatas[row];
 			
 			for(int index=0; index<rowDatas[row]; index++){
@@ -55,7 +55,7 @@ public class BlocksController : MonoBehaviour {
 				sprite.width = width - margin;
 			}
 			UIGrid grid = (UIGrid)rows[row].GetComponent<UIGrid>();
-			grid.cellWidth = width + margin;
+			grid.cellWidth = width;
 			grid.repositionNow = true;
 			grid.Reposition();
 		}

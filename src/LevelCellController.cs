@@ -40,7 +40,7 @@ public class LevelCellController : MonoBehaviour {
 
 		clear.SetActive(PPPlayerPrefs.GetStageClear(id));
 
-		if ( id == 1 || id == 2 || id == 3)
+		if ( markObject != null && (id == 1 || id == 2 || id == 3))
 		{
 			markObject.SetActive(true);
 		}

@@ -30,8 +30,9 @@ public class TopViewController : BaseViewController {
 			using (WWW www = new WWW(url))
 			{
 				yield return www;
-				// The server text must be an integer; 1 enables the review prompt.
-				if(int.Parse(www.text) == 1){
+				// 1 enables the review prompt; other text or a failed request skips it.
+				int mode;
+				if(int.TryParse(www.text, out mode) && mode == 1){
 					ReviewViewController reviewViewController = SingletonMono<ViewManager>.instance.ShowView(ViewIndex.ReviewView) as ReviewViewController;
 					reviewViewController.finishedCallback = (()=>{
 						SingletonMono<ViewManager>.instance.HideView();

@@ -197,7 +197,7 @@ public class MatchTests {
 		User.stage_number = 20;
 		Game.SetGameState(GameSceneController.GameState.End, true);
 		Assert.False(PPPlayerPrefs.GetStageRelease(121));
-		Play.Run("wait 5.1", "tap Next");
+		Play.Run("tap Next", "wait 5.1", "tap Next");
 		Assert.Equal(120, Game.stageData.id);
 	}
 
@@ -230,5 +230,8 @@ public class MatchTests {
 		Play.Run("tap AdTapScreen", "tap AdTapScreen");
 		Assert.False(Play.Shown("AdTapScreen"));
 		Assert.DoesNotContain(AdScreen.OnScreen, ad => ad.Contains("RECTANGLE1") || ad.Contains("ADG rectangle"));
+		// The closed interstitial is spent: a new one shows on the next retry.
+		Play.Run("tap Start", "tap Retry");
+		Assert.Contains(AdScreen.OnScreen, ad => ad.Contains("interstitial"));
 	}
 }

@@ -25,7 +25,7 @@ namespace GoogleMobileAds.Api {
 		Center,
 	}
 
-	/// <summary>A banner view: on screen once its ad is loaded, until hidden.</summary>
+	/// <summary>A banner view: on screen once its ad is loaded, until hidden or destroyed.</summary>
 	public class BannerView {
 		readonly string description;
 		bool loaded;
@@ -48,6 +48,11 @@ namespace GoogleMobileAds.Api {
 		public void Show() { AdScreen.Set(this, description, loaded); }
 
 		public void Hide() { AdScreen.Set(this, description, false); }
+
+		public void Destroy() {
+			loaded = false;
+			Hide();
+		}
 	}
 
 	/// <summary>A full-screen ad: a loaded one shows once, until its close button is pressed.</summary>
