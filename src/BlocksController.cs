@@ -45,16 +45,16 @@ public class BlocksController : MonoBehaviour {
 			int width = rowDatas[row] == 0 ? 0 : gameViewSprite.width / rowDatas[row];
 			
 			for(int index=0; index<rowDatas[row]; index++){
-				GameObject go = (GameObject)Instantiate(isPlayer ? blockPrefab_P : blockPrefab_E);
+				GameObject go = Instantiate(isPlayer ? blockPrefab_P : blockPrefab_E);
 				
 				go.transform.SetParent(rows[row].transform);
 				
 				go.transform.localScale = Vector3.one;
 				
-				UISprite sprite = (UISprite)go.GetComponent<UISprite>();
+				UISprite sprite = go.GetComponent<UISprite>();
 				sprite.width = width - margin;
 			}
-			UIGrid grid = (UIGrid)rows[row].GetComponent<UIGrid>();
+			UIGrid grid = rows[row].GetComponent<UIGrid>();
 			grid.cellWidth = width;
 			grid.repositionNow = true;
 			grid.Reposition();

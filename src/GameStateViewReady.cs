@@ -46,7 +46,7 @@ public class GameStateViewReady : MonoBehaviour , IGameStateView {
 		UIGrid grid = ballsTransform.GetComponent<UIGrid>();
 		for ( int i = 0 ; i < game.stageData.ball ; i++ ) {
 
-			GameObject ball = Instantiate(ballPrefab) as GameObject;
+			GameObject ball = Instantiate(ballPrefab);
 			ball.name = "Ball_" + i;
 			ball.transform.parent = ballsTransform;
 			ball.transform.localScale = Vector3.one;

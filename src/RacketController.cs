@@ -21,7 +21,7 @@ public class RacketController : MonoBehaviour {
 		
 		NGUITools.DestroyChildren(transform);
 		
-		playerPad = (GameObject)Instantiate(playerPads[player-1]);
+		playerPad = Instantiate(playerPads[player-1]);
 		playerPad.transform.SetParent(transform);
 		playerPad.transform.localScale = new Vector3(1,1,1);
 		// ±305 is the fixed y of each pad; FixedUpdate holds the player's pad at -305.
@@ -29,7 +29,7 @@ public class RacketController : MonoBehaviour {
 		SingletonMono<GameSceneController>.instance.playerPad = playerPad;
 		
 		
-		enemyPad = (GameObject)Instantiate(enemyPads[enemy-1]);
+		enemyPad = Instantiate(enemyPads[enemy-1]);
 		enemyPad.transform.SetParent(transform);
 		enemyPad.transform.localScale = new Vector3(1,1,1);
 		enemyPad.transform.localPosition = new Vector3(0,305,0);
