@@ -87,7 +87,6 @@ public class Ball : MonoBehaviour {
 		
 		// Paddle x is sampled now and again 0.1 s later; the difference drives the curve.
 		float oldX = SingletonMono<GameSceneController>.instance.playerPad.transform.localPosition.x;
-		float oldY = SingletonMono<GameSceneController>.instance.playerPad.transform.localPosition.y;
 		
 		if(collision.transform.name == "Center"){
 			CleenHit(collision);

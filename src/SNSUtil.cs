@@ -16,10 +16,6 @@ public class SNSUtil : SingletonMono<SNSUtil>
             level = "Level " + PPPlayerPrefs.GetStageNotClearLevel();
         }
 
-        // IOSアイコン
-        string iconPath = Application.persistentDataPath + "/" + "ios_icon.png";
-
-
         SocialConnector.Share(level + Config.SNS_MESSAGE + Config.IOS_STORE_URL);
 		
     }
