@@ -84,7 +84,7 @@ public class DebugModeSceneController : MonoBehaviour {
 	public void onGo(){
         DebugModeController.instance.isDebugMode = true;
         // The flag is set before the load so it is already true when scene 1 starts.
-        Application.LoadLevel(1);
+        Application.LoadLevel((int)Define.SCENE_MAIN);
 	}
 
     /// <summary>

@@ -16,7 +16,7 @@ public class GameSceneController : SingletonMono<GameSceneController> {
 	}
 	
 	/// <summary>
-	/// Header shows two stars per side, and index matches point count.
+	/// Points that win a match. The header shows two stars per side; index matches point count.
 	/// </summary>
 	public const int MaxPoint = 2;
 	private const int HeaderMaxPoint = 2;

@@ -64,9 +64,9 @@ public class GameStateViewJudge : MonoBehaviour, IGameStateView {
 		}
 		
 		// Two points end the match. The rectangle ad shows only when another round follows.
-		if ( SingletonMono<User>.instance.point_player >= 2 ) {
+		if ( SingletonMono<User>.instance.point_player >= GameSceneController.MaxPoint ) {
 			
-		} else if ( SingletonMono<User>.instance.point_enemy >= 2 ) {
+		} else if ( SingletonMono<User>.instance.point_enemy >= GameSceneController.MaxPoint ) {
 			
 		} else {
 
@@ -92,11 +92,11 @@ public class GameStateViewJudge : MonoBehaviour, IGameStateView {
 			Application.LoadLevel( 2 );
 		}
 
-		if ( SingletonMono<User>.instance.point_player >= 2 ) {
+		if ( SingletonMono<User>.instance.point_player >= GameSceneController.MaxPoint ) {
 
 			game.SetGameState ( GameSceneController.GameState.End, true );
 
-		} else if ( SingletonMono<User>.instance.point_enemy >= 2 ) {
+		} else if ( SingletonMono<User>.instance.point_enemy >= GameSceneController.MaxPoint ) {
 			
 			game.SetGameState ( GameSceneController.GameState.End, false );
 

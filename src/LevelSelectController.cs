@@ -26,7 +26,7 @@ public class LevelSelectController : BaseViewController {
 		// select screen.
 		SingletonMono<User>.instance.stage_number = level;
 
-		Application.LoadLevel( 1 );
+		Application.LoadLevel( (int)Define.SCENE_MAIN );
 	}
 
 	public void OnAppButtonHandler () {
