@@ -72,10 +72,10 @@ public class GameSceneController : SingletonMono<GameSceneController> {
 		
 		//見えてるものの更新処理登録
 		if(gameStateView[(int)state] != null){
-		var className = gameStateView[(int)state].GetComponent<IGameStateView>();
-		if(className != null){
-			GameUpdate = className.GameUpdate;
-			className.Init(param);
+		var stateView = gameStateView[(int)state].GetComponent<IGameStateView>();
+		if(stateView != null){
+			GameUpdate = stateView.GameUpdate;
+			stateView.Init(param);
 		}
 		}
 	}

@@ -76,7 +76,7 @@ public class GameStateViewEnd : MonoBehaviour, IGameStateView {
 				//クリア状況プリファレンス保存
 				PPPlayerPrefs.SetStageClear(SingletonMono<User>.instance.stage_id);
 				//次ステージ解放判定
-				NextlevelPurge();
+				NextLevelRelease();
 				WinGameObject.SetActive(true);
 				LoseGameObject.SetActive(false);
 				nextButton.normalSprite = "btn_next";
@@ -142,7 +142,7 @@ public class GameStateViewEnd : MonoBehaviour, IGameStateView {
 	}
 
 	//クリアしていたら次ステージ解放
-	public void NextlevelPurge(){
+	public void NextLevelRelease(){
 		//debugstateの時には解放しない
 		if(SingletonMono<DebugModeController>.instance.isDebugMode)
 		{

@@ -210,10 +210,10 @@ public class MatchTests {
 		}
 		User.difficulty = Config.Difficulty.HARD;
 		User.stage_number = 14;
-		end.NextlevelPurge();
+		end.NextLevelRelease();
 		Assert.True(PPPlayerPrefs.GetStageRelease(55));
 		Assert.False(PPPlayerPrefs.GetStageRelease(61));
-		end.NextlevelPurge();
+		end.NextLevelRelease();
 		Assert.True(PPPlayerPrefs.GetStageRelease(61));
 	}
 
