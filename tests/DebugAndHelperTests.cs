@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Debug mode, the test banner and the helpers that the jobs rest on.
+// Debug mode, the test banner and the helpers that the game rests on.
 public class DebugAndHelperTests {
 	class Marker : ManualSingletonMono<Marker> {
 	}

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The waits and the scene loading that the jobs rest on.
+// The waits and the scene loading that the game rests on.
 public class EngineTests {
 	[Fact]
 	public void CoroutineUtilRunsEachActionOnItsStepAndNotBefore() {
